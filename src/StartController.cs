@@ -82,7 +82,7 @@ public class StartController : MonoBehaviour
             "If two or more players choose the same non-healing chair, only the player with the untied highest level for that element get those points.\n\n" +
             "After those points are awarded, all players incur a usage cost on the level for that element and a new round begins.\n\n" +
             "Game ends once one player crosses the threshold.\n\n" +
-            "{Player element max level: " + 10 + ", Usage cost: " + 3 + ", Heal amount: " + 2 + ", Game played to: " + 100 + " points}"; 
+            "{Player element max level: " + 10 + ", Usage cost: " + 2 + ", Heal amount: " + 3 + ", Game played to: " + 100 + " points}"; 
         RulesPanel.transform.GetChild(0).GetComponent<Text>().color = Color.black;
         RulesPanel.transform.GetChild(0).GetComponent<Text>().font = Font.CreateDynamicFontFromOSFont("Arial", 15);
         RulesPanel.SetActive(true);

@@ -41,7 +41,9 @@ public class JobTests
     public void TheRulesOpenAndClose()
     {
         Program.Open();
-        Assert.Contains("Rules:\nMagical Chairs is a game", Program.Run("rules"));
+        string screen = Program.Run("rules");
+        Assert.Contains("Rules:\nMagical Chairs is a game", screen);
+        Assert.Contains("Usage cost: 2, Heal amount: 3", screen);
         Assert.DoesNotContain("Rules:", Program.Run("close"));
     }
 
