@@ -10,7 +10,7 @@ namespace UnityEngine
         /// </summary>
         internal static bool leftButtonDown;
 
-        public static Vector3 mousePosition { get; internal set; }
+        public static Vector3 mousePosition { get; }
 
         public static bool GetMouseButtonDown(int button)
         {
