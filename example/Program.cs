@@ -75,8 +75,12 @@ public static class Program
             case "click" when numbered:
                 return Chair(n) == null ? "no chair " + n : Point(false, Chair(n));
             case "recolor" when numbered:
-                Chair(n)?.MatChange();
-                return Chair(n) == null ? "no chair " + n : null;
+                if (Chair(n) == null)
+                {
+                    return "no chair " + n;
+                }
+                Chair(n).MatChange();
+                return null;
             case "levels": return DataHolder.PrintPlayerElems();
             case "wait" when numbered:
                 for (int i = 1; i < Math.Round(n / frameTime); i++)
