@@ -123,6 +123,7 @@ public class ColorControl : MonoBehaviour
             _mat = new Material(Resources.Load<Material>("Material/ChairMat")); //getting assetfile
             _mat.SetColor("_Color1", C1); //passing C1 var to shader color 1
             _mat.SetColor("_Color2", C2); //passing C2 var to shader color 2
+            Destroy(transform.GetChild(i).GetComponent<Renderer>().material); //freeing the material it replaces
             transform.GetChild(i).GetComponent<Renderer>().material = _mat; //setting custom material to material
         }
     }

@@ -22,8 +22,7 @@ public class MainController : MonoBehaviour
         DataHolder.chairs = new ColorControl[DataHolder.MaxPlayers];
         for (int i = 0; i < DataHolder.MaxPlayers; i++)
         {
-            GameObject boxes = new GameObject();
-            boxes = Instantiate(Chair, new Vector3(), Quaternion.Euler(0, i * angleWidth + 90, 0));
+            GameObject boxes = Instantiate(Chair, new Vector3(), Quaternion.Euler(0, i * angleWidth + 90, 0));
             boxes.transform.parent = platform.transform;
             boxes.transform.name = "Chair" + i;
             DataHolder.chairs[i] = boxes.transform.GetChild(0).GetComponent<ColorControl>();

@@ -43,6 +43,13 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>
+        /// Nothing is drawn, so a destroyed material holds nothing to free.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+        }
+
         static GameObject Copy(GameObject source, Dictionary<Object, Object> copies)
         {
             var copy = new GameObject(source.name);
