@@ -22,11 +22,11 @@ public class Element
     public string type { get { return _type; } }
     public Color32 color { get { return _color; } }
 
-    private Element(string p1, Color32 p2, int p3)
+    private Element(string type, Color32 color, int order)
     {
-        _type = p1;
-        _color = p2;
-        _order = p3;
+        _type = type;
+        _color = color;
+        _order = order;
     }
 
     private Element()
@@ -65,23 +65,22 @@ public class Element
         }
     }
 
-    public bool Order(Element p1, Element p2) { return p1._order < p2._order; }
+    public bool Order(Element first, Element second) { return first._order < second._order; }
 
-    public static Element GetIndex(int p1)
+    public static Element GetIndex(int index)
     {
-        if (p1 >= 0 && p1 < list.Count)
+        if (index >= 0 && index < list.Count)
         {
             int i = 0;
             foreach (Element e in list)
             {
-                (int ind, Element elem) = (i++, e);
-                if(ind == p1)
+                if(i++ == index)
                 {
-                    return elem;
+                    return e;
                 }
             }
         }
-        else if(p1 == -1)
+        else if(index == -1)
         {
             return HEAL;
         }
