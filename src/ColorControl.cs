@@ -100,16 +100,16 @@ public class ColorControl : MonoBehaviour
         ColorChange();
     }
 
-    public void ColorChange(Color32 param1, Color32 param2)
+    public void ColorChange(Color32 color1, Color32 color2)
     {
-        C1 = param1;
-        C2 = param2;
+        C1 = color1;
+        C2 = color2;
         ColorChange();
     }
 
-    public void ColorChange(Color32 param1)
+    public void ColorChange(Color32 color1)
     {
-        C1 = param1;
+        C1 = color1;
         ColorChange();
     }
 
