@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, played on the example's scenes as a user would.
+/// One test for each thing a player does, played on the example's scenes as a user would.
 /// </summary>
-public class JobTests
+public class PlayTests
 {
     [Fact]
     public void OpeningSetsUpOnePlayerPerSlotColouredFromItsImage()

@@ -4,7 +4,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The rules the jobs rest on: levels, elements, the player count, the standings and the scoring.
+/// The rules that play rests on: levels, elements, the player count, the standings and the scoring.
 /// </summary>
 public class RulesTests
 {
